@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class MascotMeshColourFromCountry : MonoBehaviour {
+	
+	void Start () {
+		
+	}//Start()
+	
+	
+	void Update () {
+	
+	}//Update()
+	
+}//class MascotMeshColourFromCountry
