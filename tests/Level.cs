@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The engine's statics are shared: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Builds what a level's scene holds, wired as the scene wires it, in a clean world with
+// a PlayerPrefs file of its own, and plays the engine's part: frames, taps, hits.
+sealed class Level : IDisposable
+{
+	public readonly LevelSession session;
+	public readonly Camera camera;
+	public readonly Ball ball;
+	public readonly Transform returnLine;
+	readonly StringWriter output = new StringWriter();
+	readonly TextWriter console = Console.Out;
+	readonly string prefsFile = Path.Combine(Path.GetTempPath(), "kickups-" + Guid.NewGuid() + ".txt");
+
+	public Level()
+	{
+		// a fresh start of the game: no objects, singletons that may make themselves again
+		Host.Reset();
+		foreach (Type t in new[] { typeof(SaveGameSystem), typeof(TutorialManager) })
+		{
+			t.GetField("s_NeedsCreation", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+		}
+		Environment.SetEnvironmentVariable("KICKUPS_PLAYERPREFS", prefsFile);
+		Console.SetOut(output);
+
+		session = Add<LevelSession>("LevelSession");
+		session.kickupLabel = Add<TextMesh>("KickupLabel");
+		session.timeLabel = Add<TextMesh>("TimeLabel");
+		session.goalLabel = Add<TextMesh>("GoalLabel");
+		camera = Add<Camera>("Camera");
+		camera.tag = "MainCamera";
+		camera.transform.position = new Vector3(0f, 2f, -10f);
+		returnLine = new GameObject("ReturnLine").transform;
+
+		GameObject ballObject = new GameObject("Ball");
+		ballObject.layer = LayerMask.NameToLayer("Ball");
+		ballObject.transform.position = new Vector3(0f, 1f, 0f);
+		ballObject.AddComponent<Rigidbody>().mass = 5f;
+		ballObject.AddComponent<BoxCollider>();
+		ballObject.AddComponent<MeshRenderer>();
+		ball = ballObject.AddComponent<Ball>();
+		ball.returnWindowTarget = returnLine;
+	}
+
+	public static T Add<T>(string name) where T : Component
+	{
+		return new GameObject(name).AddComponent<T>();
+	}
+
+	public void Run(float seconds)
+	{
+		for (float t = 0f; t < seconds - 0.001f; t += 1f / 60f)
+		{
+			Host.Frame(1f / 60f);
+		}
+	}
+
+	// a tap 100 pixels above or below the ball as the main camera sees it, and the frame that takes it
+	public void Tap(float pixelsAboveBall)
+	{
+		Vector3 seen = Camera.main.WorldToViewportPoint(ball.transform.position);
+		Host.Tap(seen.x * Screen.width, seen.y * Screen.height + pixelsAboveBall);
+		Host.Frame(1f / 60f);
+	}
+
+	// the ball enters a trigger, or hits (or is hit by) an object
+	public void Enter(Component trigger)
+	{
+		trigger.gameObject.SendMessage("OnTriggerEnter", ball.GetComponent<Collider>());
+	}
+
+	public void Hit(Component target)
+	{
+		target.gameObject.SendMessage("OnCollisionEnter", new Collision(ball.gameObject));
+	}
+
+	public bool Printed(string text)
+	{
+		return output.ToString().Contains(text);
+	}
+
+	public void Dispose()
+	{
+		Host.Reset();
+		Console.SetOut(console);
+		File.Delete(prefsFile);
+	}
+}
