@@ -11,6 +11,7 @@ namespace UnityEngine
 		public static float timeScale { get; set; } = 1f;
 	}
 
+	// the host's screen: a portrait phone of 640 x 960 pixels
 	public static class Screen
 	{
 		public static int width { get { return 640; } }

@@ -21,16 +21,13 @@ sealed class Level : IDisposable
 
 	public Level()
 	{
-		// a fresh start of the game: no objects, singletons that may make themselves again
-		Host.Reset();
-		foreach (Type t in new[] { typeof(SaveGameSystem), typeof(TutorialManager) })
-		{
-			t.GetField("s_NeedsCreation", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
-		}
+		Restart();
 		Environment.SetEnvironmentVariable("KICKUPS_PLAYERPREFS", prefsFile);
 		Console.SetOut(output);
 
 		session = Add<LevelSession>("LevelSession");
+		session.gameObject.AddComponent<AudioSource>();
+		session.concedeSFX = Clip("concede");
 		session.kickupLabel = Add<TextMesh>("KickupLabel");
 		session.timeLabel = Add<TextMesh>("TimeLabel");
 		session.goalLabel = Add<TextMesh>("GoalLabel");
@@ -42,16 +39,36 @@ sealed class Level : IDisposable
 		GameObject ballObject = new GameObject("Ball");
 		ballObject.layer = LayerMask.NameToLayer("Ball");
 		ballObject.transform.position = new Vector3(0f, 1f, 0f);
-		ballObject.AddComponent<Rigidbody>().mass = 5f;
+		// held in place unless a test lets it move
+		Rigidbody body = ballObject.AddComponent<Rigidbody>();
+		body.mass = 5f;
+		body.isKinematic = true;
 		ballObject.AddComponent<BoxCollider>();
 		ballObject.AddComponent<MeshRenderer>();
 		ball = ballObject.AddComponent<Ball>();
 		ball.returnWindowTarget = returnLine;
 	}
 
-	public static T Add<T>(string name) where T : Component
+	// a fresh start of the game: no objects, singletons that may make themselves again
+	public static void Restart()
 	{
-		return new GameObject(name).AddComponent<T>();
+		Host.Reset();
+		foreach (Type t in new[] { typeof(SaveGameSystem), typeof(TutorialManager) })
+		{
+			t.GetField("s_NeedsCreation", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+		}
+	}
+
+	public static T Add<T>(string name, bool active = true) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(active);
+		return go.AddComponent<T>();
+	}
+
+	public static AudioClip Clip(string name)
+	{
+		return new AudioClip { name = name };
 	}
 
 	public void Run(float seconds)
@@ -84,6 +101,11 @@ sealed class Level : IDisposable
 	public bool Printed(string text)
 	{
 		return output.ToString().Contains(text);
+	}
+
+	public int Count(string text)
+	{
+		return output.ToString().Split(text).Length - 1;
 	}
 
 	public void Dispose()
