@@ -45,7 +45,7 @@ public class BallTests
 			Assert.Null(GameObject.Find("Perfect(Clone)"));
 
 			// back off the wall, the ball is returning: received, close to the line
-			level.ball.gameObject.SendMessage("OnCollisionEnter", new Collision(new GameObject("Wall") { tag = "Wall" }));
+			level.BallHits("Wall");
 			level.Tap(-100f);
 			Assert.Equal("2", level.session.kickupLabel.text);
 			Assert.Equal("1/5", kicks.progressText.text);
@@ -126,18 +126,17 @@ public class BallTests
 			Tutorial_Kicks kicks = Level.Add<Tutorial_Kicks>("KicksTutorial");
 			kicks.startsActive = true;
 			kicks.progressText = Level.Add<TextMesh>("Progress");
-			GameObject floor = new GameObject("Floor") { tag = "Floor" };
 			level.session.infiniteTime = true;
 			level.Run(0.1f);
 
 			// dropped after a kickup: penalty, a second off, kickups back to the banked count
 			level.Tap(-100f);
-			level.ball.gameObject.SendMessage("OnCollisionEnter", new Collision(floor));
+			level.BallHits("Floor");
 			Assert.Equal("0", level.session.kickupLabel.text);
 			Assert.Equal(89f, level.session.timeLeft);
 			Assert.Equal(1, level.Count("[sound] concede"));
 			Assert.NotNull(GameObject.Find("PenaltyIcon(Clone)"));
-			level.ball.gameObject.SendMessage("OnCollisionEnter", new Collision(floor));
+			level.BallHits("Floor");
 			Assert.Equal(1, level.Count("[sound] concede"));
 
 			// a wall hit or a ReturnBall trigger sends it back, returning
@@ -148,7 +147,7 @@ public class BallTests
 			Assert.True(level.ball.ballGauge.renderer.enabled);
 			level.Tap(-100f);
 			Assert.False(level.ball.ballGauge.renderer.enabled);
-			level.ball.gameObject.SendMessage("OnCollisionEnter", new Collision(new GameObject("Wall") { tag = "Wall" }));
+			level.BallHits("Wall");
 			level.Run(0.05f);
 			Assert.True(level.ball.ballGauge.renderer.enabled);
 			Assert.True(level.Printed("[log] Wall hit"));
@@ -171,17 +170,16 @@ public class BallTests
 	{
 		using (Level level = new Level())
 		{
-			GameObject floor = new GameObject("Floor") { tag = "Floor" };
 			level.session.infiniteTime = true;
 			level.Run(0.1f);
 			level.session.SetCheckpointPosition(new Vector3(0f, 3f, 0f));
 
 			level.ball.TriggerCarnivalMode(14f);
 			level.Tap(-100f);
-			level.ball.gameObject.SendMessage("OnCollisionEnter", new Collision(floor));
+			level.BallHits("Floor");
 			level.ball.SetPenaltyOnFloorContact(false);
 			level.Tap(-100f);
-			level.ball.gameObject.SendMessage("OnCollisionEnter", new Collision(floor));
+			level.BallHits("Floor");
 			Assert.Equal(90f, level.session.timeLeft);
 
 			level.ball.transform.position = new Vector3(100f, 1f, 0f);

@@ -98,6 +98,12 @@ sealed class Level : IDisposable
 		target.gameObject.SendMessage("OnCollisionEnter", new Collision(ball.gameObject));
 	}
 
+	// the ball hits an object of that tag: the floor, a wall
+	public void BallHits(string tag)
+	{
+		ball.gameObject.SendMessage("OnCollisionEnter", new Collision(new GameObject(tag) { tag = tag }));
+	}
+
 	public bool Printed(string text)
 	{
 		return output.ToString().Contains(text);

@@ -50,7 +50,7 @@ public class LevelEndTests
 			// the ball needs no view, takes no floor penalty and no input
 			level.ball.transform.position = new Vector3(100f, 1f, 0f);
 			level.Tap(-100f);
-			level.ball.gameObject.SendMessage("OnCollisionEnter", new Collision(new GameObject("Floor") { tag = "Floor" }));
+			level.BallHits("Floor");
 			Assert.Equal(0, level.Count("[sound] concede"));
 			Assert.Equal("0", level.session.kickupLabel.text);
 			Assert.False(hint.activeSelf);

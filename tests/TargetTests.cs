@@ -58,7 +58,7 @@ public class TargetTests
 			Assert.False(head.mascotHierarchy.GetComponent<Animator>().enabled);
 
 			// the kickup made before the goals is banked
-			level.ball.gameObject.SendMessage("OnCollisionEnter", new Collision(new GameObject("Floor") { tag = "Floor" }));
+			level.BallHits("Floor");
 			Assert.Equal("1", level.session.kickupLabel.text);
 			level.Run(1.1f);
 			Assert.True(balloon == null);

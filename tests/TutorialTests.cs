@@ -25,7 +25,7 @@ public class TutorialTests
 
 			level.Tap(-100f);
 			Assert.Equal("1/2", kickups.progressText.text);
-			level.ball.gameObject.SendMessage("OnCollisionEnter", new Collision(new GameObject("Floor") { tag = "Floor" }));
+			level.BallHits("Floor");
 			Assert.Equal("0/2", kickups.progressText.text);
 			TutorialManager.GetInstance().HandleTutorialEvent(TutorialEvents.TE_KICK_RECEIVED);
 			Assert.Equal("0/1", kicks.progressText.text);
