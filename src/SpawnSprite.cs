@@ -21,9 +21,6 @@ public class SpawnSprite : MonoBehaviour {
 		{
 			Debug.LogError("No Sprite provided to instantiate on SpawnSprite");
 		}
-		
-		// Assume not a flag
-		isFlagSprite = false;
 	}
 	
 	void OnTriggerEnter(Collider other)

@@ -47,19 +47,21 @@ public class LooksTests
 			Assert.Equal("flag5", opponentFlag.sprite.name);
 			Assert.Equal(new Vector2(5f / 8f, 0f), sticker.material.mainTextureOffset);
 
-			// a sprite once on the surface behind the ball
+			// a sprite once on the surface behind the ball: the player's flag
 			BoxCollider wall = Level.Add<BoxCollider>("Wall");
 			wall.transform.position = new Vector3(0f, 1f, 5f);
 			wall.transform.localScale = new Vector3(10f, 10f, 1f);
-			SpawnSprite spawner = Level.Add<SpawnSprite>("SpraySpot");
-			spawner.spawnedSprite = new GameObject("Spray").transform;
+			SpawnSprite spawner = Level.Add<SpawnSprite>("FlagSpot");
+			spawner.spawnedSprite = Level.Add<SpriteRenderer>("SpawnedFlag").transform;
 			level.Run(0.05f);
 			level.Enter(spawner);
-			GameObject spray = GameObject.Find("Spray(Clone)");
-			Assert.Equal(new Vector3(0f, 1f, 4.3f), spray.transform.position);
-			Object.Destroy(spray);
+			GameObject flag = GameObject.Find("SpawnedFlag(Clone)");
+			Assert.Equal(new Vector3(0f, 1f, 4.3f), flag.transform.position);
+			Assert.Equal("flag2", flag.GetComponent<SpriteRenderer>().sprite.name);
+			Assert.Equal(new Vector3(1f, 1.3f, 1f), flag.transform.localScale);
+			Object.Destroy(flag);
 			level.Enter(spawner);
-			Assert.Null(GameObject.Find("Spray(Clone)"));
+			Assert.Null(GameObject.Find("SpawnedFlag(Clone)"));
 		}
 	}
 
@@ -152,6 +154,11 @@ public class LooksTests
 			level.Tap(100f);
 			Assert.True(player.GetComponent<Animator>().GetBool("kick01"));
 			Assert.True(level.Printed("[sound] kick at"));
+
+			// a ball with no return line still moves its gauge
+			level.ball.returnWindowTarget = null;
+			level.Run(0.05f);
+			Assert.Equal(level.ball.transform.position.x + level.ball.transform.position.z / 2f, gauge.transform.position.x, 4);
 		}
 	}
 }

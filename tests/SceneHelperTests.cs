@@ -50,6 +50,7 @@ public class SceneHelperTests
 			level.Run(0.02f);
 			Assert.True(kept.activeSelf && kept);
 			Assert.True(cart == null);
+			Assert.Equal(new Vector3(0f, -9.81f, 0f), Physics.gravity);
 		}
 	}
 }

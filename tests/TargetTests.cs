@@ -19,6 +19,7 @@ public class TargetTests
 			chained.gameObject.AddComponent<GoalOnHit>();
 			HitAnimTrigger animated = Level.Add<HitAnimTrigger>("Animated");
 			animated.externalTriggers = new[] { chained };
+			chained.externalTriggers = new[] { animated };
 			HitBalloon balloon = Level.Add<HitBalloon>("Balloon");
 			balloon.secondsUntilDestroyAfterHit = 1f;
 			balloon.addForce = new Vector3(0f, 5f, 0f);

@@ -35,8 +35,8 @@ public class HitAnimTrigger : MonoBehaviour
             return;
         }
 
-        Trigger(triggerString);
         alreadyTriggered = true;
+        Trigger(triggerString);
     }
 
     void Trigger(string TriggerString)
@@ -67,8 +67,8 @@ public class HitAnimTrigger : MonoBehaviour
             return;
         }
 
-        Trigger(TriggerString);
         alreadyTriggered = true;
+        Trigger(TriggerString);
 
         GoalOnHit[] goalHits = GetComponents<GoalOnHit>();
         if(goalHits != null )

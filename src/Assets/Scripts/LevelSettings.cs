@@ -14,4 +14,9 @@ public class LevelSettings : MonoBehaviour {
 		}
 	}//Start()
 
+	//put the standard gravity back, so that the next level doesn't run with this one's.
+	void OnDestroy () {
+		Physics.gravity = new Vector3( 0.0f, -9.81f, 0.0f );
+	}//OnDestroy()
+
 }//class LevelSettings

@@ -325,7 +325,9 @@ public class Ball : MonoBehaviour {
 		//Handle ball gauge
 		//work out the distance to the target position NOW.
 		currentBallZ = transform.position.z;
-		returnTargetZ = returnWindowTarget.position.z;
+		if(returnWindowTarget != null){
+			returnTargetZ = returnWindowTarget.position.z;
+		}
 		
 		//work out the difference of the Z positions between both.
 		ballTargetDelta = (currentBallZ - returnTargetZ);
