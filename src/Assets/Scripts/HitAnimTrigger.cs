@@ -54,7 +54,7 @@ public class HitAnimTrigger : MonoBehaviour
 
                 if (hatObject != null)
                 {
-                    hatObject.ManuallyTrigger(triggerString);
+                    hatObject.ManuallyTrigger(TriggerString);
                 }
             }
         }

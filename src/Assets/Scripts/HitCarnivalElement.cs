@@ -5,7 +5,7 @@ public class HitCarnivalElement : MonoBehaviour
 {
     private Animator hitAnim;
 
-    private Rigidbody2D[] boneRig;
+    private Rigidbody2D[] boneRig = new Rigidbody2D[0];
     private Component[] colliders;
 
     public Rigidbody2D target;

@@ -32,6 +32,10 @@ public class BallGauge : MonoBehaviour {
 	
 	//updates indicator based on current ball position, target delta against the ball return target, and whether the ball is returning or not 
 	public void UpdateFromBall(Vector3 ballPosition, float fBallTargetDelta, bool bGaugeEnabled){
+		if (spriteRender == null){
+			return;
+		}
+
 		//get side relative to the ball we're supposed to be using
 		//the two sides return the target delta value, but in inverted on only one side.
 		if(useLeftSide){

@@ -35,10 +35,13 @@ public class TriggerCircleTick : MonoBehaviour
 	{
 		if(drawCircle != previousdrawCircle)
 		{
-			DrawCircle();
-			if(null != myCollider)
+			if(drawCircle)
 			{
-				myCollider.enabled = true;
+				DrawCircle();
+				if(null != myCollider)
+				{
+					myCollider.enabled = true;
+				}
 			}
 			
 			previousdrawCircle = drawCircle;
