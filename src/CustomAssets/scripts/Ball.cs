@@ -526,7 +526,7 @@ public class Ball : MonoBehaviour {
 						TutorialManager.GetInstance().HandleTutorialEvent(TutorialEvents.TE_KICK);
 					}
 					
-					timeUntilKickPossible = 0.5f;
+					timeUntilKickPossible = timeBufferBetweenKicks;
 					
 					//player isn't supposed to mark anything off if they make more than one kick.
 					alreadyCollided = false;
