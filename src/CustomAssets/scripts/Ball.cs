@@ -420,21 +420,19 @@ public class Ball : MonoBehaviour {
 		obKickInputDeltas.y = (ballscreenpos.y - pos.y);
 		obKickInputDeltas.z = 0f;
 
-		float fAdActualR = obKickInputDeltas.x;
+		float fKickInputDeltaX = obKickInputDeltas.x;
 		
 		// Set up variables used to control ball
 		if (limitToYMovementForTutorial){
-			fAdActualR = 0f;
+			fKickInputDeltaX = 0f;
 		}
 		
-		float fWKicked = -obKickInputDeltas.y;
-		float fForceY = fWKicked;
-		float fForceZ = kickBaseForceZ;
-		float yFactor = Mathf.Abs(returnTargetZ - currentBallZ);
+		float fTapHeightAboveBall = -obKickInputDeltas.y;
+		float ballTargetDistance = Mathf.Abs(returnTargetZ - currentBallZ);
 		
 		
 		// Only kick the ball when it is closer to us than the target
-		if (yFactor < targetThreshold)
+		if (ballTargetDistance < targetThreshold)
 		{
 			float floorHeight = 0f;
 			if(LevelSession.GetInstance() != null){
@@ -479,7 +477,7 @@ public class Ball : MonoBehaviour {
 				//spawn in a perfect kick icon if required.
 				if(wasBallReturning && !alreadyCollided)
 				{
-					if(yFactor < targetPerfectThreshold && perfectReceiveIcon != null){
+					if(ballTargetDistance < targetPerfectThreshold && perfectReceiveIcon != null){
 						Instantiate(perfectReceiveIcon, transform.position, Quaternion.identity);
 					}	
 				}
@@ -515,7 +513,7 @@ public class Ball : MonoBehaviour {
 					
 					//fallback and non-failure case from old input method. 
 					if(!bAppliedVelocity){
-						rigidbody.AddForce (-fAdActualR * kickIntensityX, Mathf.Clamp((fForceY * kickIntensityY), yForceMin, yForceMax), (fForceZ * (1 - fWKicked*yFactorOnZ)), ForceMode.Force);
+						rigidbody.AddForce (-fKickInputDeltaX * kickIntensityX, Mathf.Clamp((fTapHeightAboveBall * kickIntensityY), yForceMin, yForceMax), (kickBaseForceZ * (1 - fTapHeightAboveBall*yFactorOnZ)), ForceMode.Force);
 					}
 					
 					kicked = "kick";
