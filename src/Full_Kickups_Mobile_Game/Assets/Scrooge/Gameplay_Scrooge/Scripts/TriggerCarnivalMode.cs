@@ -42,10 +42,10 @@ public class TriggerCarnivalMode : MonoBehaviour
             {
 				for(int i = 0; i != childrenRB.Length; i++)
 				{
-					Rigidbody2D fg = childrenRB[i];
-					if(fg != null)
+					Rigidbody2D childRB = childrenRB[i];
+					if(childRB != null)
 					{
-						fg.collider2D.enabled = false;
+						childRB.collider2D.enabled = false;
 					}
 				}
             }
