@@ -6,7 +6,7 @@ public class OrientToVelocity : MonoBehaviour {
 	void Update () {
 		if (rigidbody2D != null && rigidbody2D.velocity != Vector2.zero)
 		{
-			transform.rotation = Quaternion.LookRotation((Vector3) rigidbody2D.velocity, Vector3.forward);
+			transform.rotation = Quaternion.LookRotation(rigidbody2D.velocity, Vector3.forward);
 		}
 	}//Update()
 

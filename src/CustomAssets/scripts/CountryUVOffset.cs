@@ -25,7 +25,7 @@ public class CountryUVOffset : MonoBehaviour {
 		iOffsetToUse = Mathf.Clamp(iOffsetToUse, 0, 31);
 		
 		float vOffset = fixedVOffset - (Mathf.Floor(iOffsetToUse / uTiling) / vTiling);
-		float uOffset = (float)(iOffsetToUse % uTiling) / (float)uTiling;	
+		float uOffset = (float)(iOffsetToUse % uTiling) / uTiling;	
 
         if (renderer && renderer.material) {
         	renderer.material.mainTextureOffset = new Vector2(uOffset, vOffset);
